@@ -19,7 +19,7 @@ Engine.Load<DeactivateLod2dProcessor>("CrowdLod", ("objects", new[] { crowd }));
 for (var i = 0; i < args.Length; i++)
 {
     camera.orthographicSize = float.Parse(args[i], CultureInfo.InvariantCulture);
-    // One processor a frame: two rounds of three cover the round under way.
+    // Two rounds of the manager's, one processor a frame.
     Engine.PlayFrames(10);
     Console.WriteLine($"{args[i]}: tree {(tree.enabled ? "shown" : "hidden")}, house {(simple.enabled ? "simple" : "detailed")}, crowd {(crowd.activeSelf ? "active" : "inactive")}");
 }

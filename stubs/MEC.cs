@@ -1,4 +1,4 @@
-// Stand-in for the MEC plug-in: a coroutine runs one step a frame, from the first use of Timing.
+// Stand-in for the MEC plug-in: a coroutine runs one step a frame.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -165,10 +165,7 @@ namespace UnityEngine
 
         internal static void Call(Object target, string methodName)
         {
-            if (target != null)
-            {
-                target.GetType().GetMethod(methodName, MEMBERS)?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
-            }
+            target.GetType().GetMethod(methodName, MEMBERS)?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
         }
     }
 }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Lod2d.Tests
 {
-    // The engine stand-in and Lod2dManager keep static state: the tests share them.
+    // The stand-in and Lod2dManager are static: the tests share them.
     public class Lod2dTests
     {
         private static readonly Camera WorldCamera = Create<Camera>("WorldCamera");
@@ -42,6 +42,7 @@ namespace Lod2d.Tests
         {
             var detailed = Create<Renderer>("Detailed");
             var simple = Create<Renderer>("Simple");
+            simple.enabled = false;
             Engine.Load<SwapLod2dProcessor>("Swap", ("defaultRenderers", new[] { detailed }), ("swapRenderers", new[] { simple }));
 
             Zoom(6);
@@ -63,7 +64,7 @@ namespace Lod2d.Tests
         }
 
         [Fact]
-        public void ManagerNoLongerProcessesDestroyedProcessor()
+        public void ManagerNoLongerProcessesDestroyedProcessorAndReusesItsKey()
         {
             var renderer = Create<Renderer>("Renderer");
             var processor = Engine.Load<HideLod2dProcessor>("Destroyed", ("renderers", new List<Renderer> { renderer }));
@@ -72,6 +73,10 @@ namespace Lod2d.Tests
             UnityEngine.Object.Destroy(processor);
             Zoom(6);
             Assert.True(renderer.enabled);
+
+            var reused = Engine.Load<HideLod2dProcessor>("Reused", ("renderers", new List<Renderer>()));
+            Zoom(2);
+            Assert.Equal(processor.Key, reused.Key);
         }
 
         [Fact]
