@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Reflection;
 
 
-
 namespace UnityEngine
 {
     public class SerializeField : Attribute
