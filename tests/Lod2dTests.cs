@@ -68,8 +68,7 @@ namespace Lod2d.Tests
         {
             var renderer = Create<Renderer>("Renderer");
             var processor = Engine.Load<HideLod2dProcessor>("Destroyed", ("renderers", new List<Renderer> { renderer }));
-            Zoom(2);
-
+            // Destroyed before the manager takes it.
             UnityEngine.Object.Destroy(processor);
             Zoom(6);
             Assert.True(renderer.enabled);

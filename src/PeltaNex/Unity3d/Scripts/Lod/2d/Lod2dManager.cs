@@ -42,8 +42,8 @@ namespace Lod2d
         {
             while (Application.isPlaying)
             {
-                RemoveEntries();
                 AddNewEntries();
+                RemoveEntries();
 
                 var processCountPerFrame = Mathf.Clamp(map.Count / 30, 1, 50);
 
